@@ -1,0 +1,28 @@
+namespace VALRELIO.Org.Web
+{
+    using System;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+
+    public partial class DeptMainForm : Page
+    {
+        public int HasDeptManagePermiss = 1;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            //判断是否有组织单位管理权限
+            var comm = new VALRELIO.Org.Action.ActionBase();
+            //验证是修改及浏览权限
+            //1：有权限，0：没有修改权限，-1：连浏览权限也没有
+            if (!comm.CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept"))
+            {
+                HasDeptManagePermiss = 0;
+                if (!comm.CheckPermisson("VALRELIO.Org.DeptBizComp.Query"))
+                {
+                    HasDeptManagePermiss = -1;
+                }
+            }
+        }
+    }
+}

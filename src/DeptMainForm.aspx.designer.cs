@@ -1,0 +1,24 @@
+namespace VALRELIO.Org.Web {
+    
+    
+    public partial class DeptMainForm {
+        
+        /// <summary>
+        /// Head1 control.
+        /// </summary>
+        /// <remarks>
+        /// Auto-generated field.
+        /// To modify move field declaration from designer file to code-behind file.
+        /// </remarks>
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        
+        /// <summary>
+        /// ResourceManager1 control.
+        /// </summary>
+        /// <remarks>
+        /// Auto-generated field.
+        /// To modify move field declaration from designer file to code-behind file.
+        /// </remarks>
+        protected global::VALRELIO.Services.Lang.ExtNet.VALRELIOResourceManager ResourceManager1;
+    }
+}

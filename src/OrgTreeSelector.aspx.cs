@@ -1,0 +1,16 @@
+namespace VALRELIO.Org.Web
+{
+    using System;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+   
+
+
+    public partial class OrgTreeSelector : Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Web;
+
+namespace VALRELIO.Org.Web
+{
+    public class WebHttpHandle : VALRELIO.Auth.Common.WebHttpHandle
+    {
+		protected override object getNewInstance(VALRELIO.Auth.Common.AuthDirectRequest dr)
+		{
+			System.Reflection.Assembly  assembly= System.Reflection.Assembly.Load("VALRELIO.Org.Action");
+			object obj= assembly.CreateInstance(dr.Controller);
+			return obj;
+		}
+    }
+}

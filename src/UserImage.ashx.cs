@@ -18,7 +18,7 @@ namespace VALRELIO.Org.Web
         public void ProcessRequest(HttpContext context)
         {
 
-            const string UserDefaultImage = "images\\user_default.jpg";
+            const string UserDefaultImage = "images/user_default.jpg";
 
             HttpRequest _request = context.Request;
             try
@@ -65,7 +65,7 @@ namespace VALRELIO.Org.Web
                     var realpath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UserDefaultImage);
                     if (!File.Exists(realpath))
                     {
-                        realpath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Org\\" + UserDefaultImage);
+                        realpath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Org/" + UserDefaultImage);
                     }
                     bmpObj = getBmpObj(realpath);
 

@@ -153,7 +153,7 @@ namespace VALRELIO.Org.Tests
             long id = service.InsertOrUpdateUser(new OrgUnitUpdateInfo { Code = NewCode(), Name = "图" }, null);
             var image = new MemoryStream();
             new Bitmap(300, 400).Save(image, ImageFormat.Jpeg);
-            Sql("update org_user set image = @p0 where id = @p1", image.ToArray(), id);
+            OrgDb.Execute("update org_user set image = @p0 where id = @p1", image.ToArray(), id);
             Assert.Equal(new Size(133, 100), ImageSize("userId=" + id + "&imgScale=0.75&imgHeiht=100"));
             Assert.Equal(new Size(50, 50), ImageSize("userId=" + (id + 100000) + "&imgScale=1&imgHeiht=50"));
             Assert.Equal(new Size(20, 40), ImageSize("imageSrc=images/user_default.jpg&imgScale=2&imgHeiht=40"));

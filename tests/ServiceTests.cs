@@ -7,6 +7,7 @@ namespace VALRELIO.Org.Tests
     using System.Xml.Linq;
     using System.Xml.Serialization;
     using VALRELIO.Org.ObjectUpdateInterface;
+    using VALRELIO.Org.Services;
     using VALRELIO.Org.Web;
     using Xunit;
     using static WebRequest;
@@ -82,8 +83,8 @@ namespace VALRELIO.Org.Tests
         {
             string group = NewCode(), role = NewCode();
             string t0 = service.GetServerCurrentTime();
-            Sql("insert into role_group (name) values (@p0)", group);
-            Sql("insert into role (group_id, code, name) select id, @p0, @p0 from role_group where name = @p1", role, group);
+            OrgDb.Execute("insert into role_group (name) values (@p0)", group);
+            OrgDb.Execute("insert into role (group_id, code, name) select id, @p0, @p0 from role_group where name = @p1", role, group);
             Assert.Equal(group, (string)Find(service.GetRoleTreeXml(), role).Parent.Attribute("name"));
             Assert.Contains(XElement.Parse(service.GetChangeRoleGroup(t0)).Elements(), e => (string)e.Attribute("name") == group);
             Assert.NotNull(Find(service.GetChangeRoles(t0), role));
@@ -102,7 +103,7 @@ namespace VALRELIO.Org.Tests
             Assert.True(service.GetMaxChangeLog4GEPS() > max);
             Assert.NotNull(Find(service.GetDeptXml4GEPS(), dept));
             Assert.NotNull(Find(service.GetUserXml4GEPS(), user));
-            Sql("insert into user_rel (user_id, dept_id, rel_type) select id, dept_id, 1 from org_user where code = @p0", user);
+            OrgDb.Execute("insert into user_rel (user_id, dept_id, rel_type) select id, dept_id, 1 from org_user where code = @p0", user);
             Assert.Contains(XElement.Parse(service.GetUserRelXml4GEPS()).Elements(), e => (long)e.Attribute("user_id") == userId);
         }
 

@@ -11,7 +11,6 @@ namespace VALRELIO.Org.Tests
     using System.Web;
     using System.Web.UI;
     using System.Xml.Linq;
-    using Npgsql;
 
     /// <summary>
     /// 在测试进程中处理一个请求：文本输出到 Text，二进制输出到 Binary
@@ -80,20 +79,6 @@ namespace VALRELIO.Org.Tests
         public static XElement Find(string xml, string code)
         {
             return XElement.Parse(xml).Descendants().SingleOrDefault(e => (string)e.Attribute("code") == code);
-        }
-
-        public static void Sql(string sql, params object[] args)
-        {
-            using (var conn = new NpgsqlConnection(ConfigurationManager.ConnectionStrings["Org"].ConnectionString))
-            {
-                conn.Open();
-                var cmd = new NpgsqlCommand(sql, conn);
-                for (int i = 0; i < args.Length; i++)
-                {
-                    cmd.Parameters.AddWithValue("p" + i, args[i]);
-                }
-                cmd.ExecuteNonQuery();
-            }
         }
     }
 }

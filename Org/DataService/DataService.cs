@@ -261,7 +261,10 @@ namespace VALRELIO.Org.DataService
             }
         }
 
-        private string Xml(string root, Action<XmlWriter> body)
+        /// <summary>
+        /// 以 root 为根元素写出的XML（无声明）
+        /// </summary>
+        internal static string Xml(string root, Action<XmlWriter> body)
         {
             var xml = new StringBuilder();
             using (XmlWriter w = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))

@@ -1,7 +1,6 @@
 namespace VALRELIO.Org.Synchronize
 {
-    using System.Text;
-    using System.Xml;
+    using VALRELIO.Org.DataService;
     using VALRELIO.Org.ObjectUpdateInterface;
     using VALRELIO.Org.Services;
 
@@ -31,18 +30,7 @@ namespace VALRELIO.Org.Synchronize
                     return -1;
                 }
             }
-            string details = null;
-            if (info.OrgDetails != null)
-            {
-                var xml = new StringBuilder();
-                using (XmlWriter w = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
-                {
-                    w.WriteStartElement("OrgDetails");
-                    info.OrgDetails.WriteXml(w);
-                    w.WriteEndElement();
-                }
-                details = xml.ToString();
-            }
+            string details = info.OrgDetails == null ? null : DataService.Xml("OrgDetails", info.OrgDetails.WriteXml);
             if (operation == OperationType.AddOrUpdateUser)
             {
                 return (long)OrgDb.Scalar("insert into org_user (code, name, dept_id, details) values (@p0, @p1, @p2, @p3)"

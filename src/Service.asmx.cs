@@ -5,6 +5,8 @@ namespace VALRELIO.Org.Web
     using System.Web;
     using System.Web.Services;
     using VALRELIO.Org.DataService;
+    using System;
+    using VALRELIO.Org.Action;
 
     /// <summary>
     /// Service 的摘要说明
@@ -190,6 +192,10 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long InsertOrUpdateUser(OrgUnitUpdateInfo userInfo, string EncryptData)
         {
+            if (!new ActionBase().CheckPermisson("VALRELIO.Org.UserBizForm.UpdateUser"))
+            {
+                throw new UnauthorizedAccessException("您没有权限访问该模块！");
+            }
             if (userInfo.OrgAttributes != null && userInfo.OrgAttributes.Count > 0)
             {
                 userInfo.OrgDetails = new SerializableDictionary<string, string>();
@@ -210,6 +216,10 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long DelUser(OrgUnitUpdateInfo userInfo, string EncryptData)
         {
+            if (!new ActionBase().CheckPermisson("VALRELIO.Org.UserBizForm.UpdateUser"))
+            {
+                throw new UnauthorizedAccessException("您没有权限访问该模块！");
+            }
             return SyncToT6.Instance.UpdateOrgUnit(userInfo, OperationType.DeleteUser);
         }
 
@@ -221,6 +231,10 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long InsertOrUpdateDept(OrgUnitUpdateInfo deptInfo, string EncryptData)
         {
+            if (!new ActionBase().CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept"))
+            {
+                throw new UnauthorizedAccessException("您没有权限访问该模块！");
+            }
             if (deptInfo.OrgAttributes != null && deptInfo.OrgAttributes.Count > 0)
             {
                 deptInfo.OrgDetails = new SerializableDictionary<string, string>();
@@ -241,6 +255,10 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long DelDeptByCode(string[] deptCode, string EncryptData)
         {
+            if (!new ActionBase().CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept"))
+            {
+                throw new UnauthorizedAccessException("您没有权限访问该模块！");
+            }
             return SyncToT6.Instance.DeleteDeptByDeptCode(deptCode);
         }
 
@@ -252,6 +270,10 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long DelDeptById(long[] deptId, string EncryptData)
         {
+            if (!new ActionBase().CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept"))
+            {
+                throw new UnauthorizedAccessException("您没有权限访问该模块！");
+            }
             return SyncToT6.Instance.DeleteDeptByDeptId(deptId);
         }
         #endregion

@@ -175,10 +175,13 @@ namespace VALRELIO.Org.Tests
         [Fact]
         public void FormsGetThePermissionLevelOfTheUser()
         {
-            Assert.Equal(1, Load(new DeptMainForm()).HasDeptManagePermiss);
-            Assert.Equal(0, Load(new UserMainForm()).HasUserManagePermiss);
-            Assert.Equal(-1, Load(new RoleMainForm()).HasRoleManagePermiss);
-            Assert.Equal(-1, Load(new UpLoadOrgData()).HasUpLoadDataPermiss);
+            WithRights("VALRELIO.Org.DeptBizComp.UpdateDept,VALRELIO.Org.UserBizForm.Query", () =>
+            {
+                Assert.Equal(1, Load(new DeptMainForm()).HasDeptManagePermiss);
+                Assert.Equal(0, Load(new UserMainForm()).HasUserManagePermiss);
+                Assert.Equal(-1, Load(new RoleMainForm()).HasRoleManagePermiss);
+                Assert.Equal(-1, Load(new UpLoadOrgData()).HasUpLoadDataPermiss);
+            });
         }
 
         [Fact]

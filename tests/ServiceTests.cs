@@ -162,6 +162,23 @@ namespace VALRELIO.Org.Tests
         }
 
         [Fact]
+        public void WritesWithoutTheRightsAreRefused()
+        {
+            string dept = NewCode(), user = NewCode();
+            long deptId = Dept(dept);
+            User(user, dept);
+            WithRights("VALRELIO.Org.DeptBizComp.Query,VALRELIO.Org.UserBizForm.Query", () =>
+            {
+                Assert.Throws<UnauthorizedAccessException>(() => User(user, null));
+                Assert.Throws<UnauthorizedAccessException>(() => service.DelUser(new OrgUnitUpdateInfo { Code = user }, null));
+                Assert.Throws<UnauthorizedAccessException>(() => Dept(NewCode()));
+                Assert.Throws<UnauthorizedAccessException>(() => service.DelDeptByCode(new[] { dept }, null));
+                Assert.Throws<UnauthorizedAccessException>(() => service.DelDeptById(new[] { deptId }, null));
+            });
+            Assert.Equal(dept, (string)Find(service.GetAllUsersXml(), user).Parent.Attribute("code"));
+        }
+
+        [Fact]
         public void UpdateInfoCrossesSoap()
         {
             var info = new OrgUnitUpdateInfo { Code = "c", OrgDetails = new SerializableDictionary<string, string> { { "k", "值" } } };

@@ -68,6 +68,27 @@ namespace VALRELIO.Org.Tests
             return control;
         }
 
+        /// <summary>
+        /// 以给定的功能权限运行，之后恢复配置中的权限。
+        /// AppSettings 每次都从已读入的配置生成，故改的是 Mono 配置系统中已读入的那一项
+        /// </summary>
+        public static void WithRights(string rights, Action action)
+        {
+            object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var config = (Configuration)configSystem.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(configSystem);
+            KeyValueConfigurationElement setting = config.AppSettings.Settings["FunctionRights"];
+            string configured = setting.Value;
+            setting.Value = rights;
+            try
+            {
+                action();
+            }
+            finally
+            {
+                setting.Value = configured;
+            }
+        }
+
         public static string NewCode()
         {
             return "T" + Guid.NewGuid().ToString("N").Substring(0, 10);

@@ -10,7 +10,7 @@ namespace VALRELIO.Org.Web
         protected void Page_Load(object sender, EventArgs e)
         {
             string msg = Request.Params["msg"] != null ? Request.Params["msg"] : "您没有权限访问该模块！";
-            Response.Write(msg);
+            Response.Write(HttpUtility.HtmlEncode(msg));
         }
     }
 }

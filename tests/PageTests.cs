@@ -166,6 +166,13 @@ namespace VALRELIO.Org.Tests
             Assert.Contains("NoPermission.aspx", request.Context.Response.RedirectLocation);
         }
 
+        [Fact]
+        public void NoPermissionShowsItsMessageAsText()
+        {
+            Assert.StartsWith("您没有权限访问该模块！", new WebRequest("").Run(new NoPermission()).Text.ToString());
+            Assert.StartsWith("1 &lt; 2 &amp; 3", new WebRequest("msg=1+%3C+2+%26+3").Run(new NoPermission()).Text.ToString());
+        }
+
         private static T Load<T>(T page) where T : Page
         {
             new WebRequest("").Run(page);

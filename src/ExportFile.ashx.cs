@@ -19,7 +19,8 @@ namespace VALRELIO.Org.Web
             {
                 if (!new ImportTaskService().HaveOrgDataFilePremission())
                 {
-                    context.Response.Redirect("NoPermission.aspx");
+                    context.Response.Redirect("NoPermission.aspx", false);
+                    return;
                 }
 
                 string deptId = _request.Params["deptId"];
@@ -28,7 +29,7 @@ namespace VALRELIO.Org.Web
             }
             catch (Exception)
             {
-                context.Response.Redirect("NoPermission.aspx?msg =导出组织数据出误。");
+                context.Response.Redirect("NoPermission.aspx?msg=导出组织数据出误。");
             }
         }
         public bool IsReusable

@@ -74,9 +74,10 @@ namespace VALRELIO.Org.Web
 
 
                 //返回图片
-                getImage(context, bmpObj, imgHeiht, imgScale);
-
-                bmpObj.Dispose();
+                using (bmpObj)
+                {
+                    getImage(context, bmpObj, imgHeiht, imgScale);
+                }
 
             }
             catch (Exception)

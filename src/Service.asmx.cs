@@ -185,6 +185,17 @@ namespace VALRELIO.Org.Web
         #region 从T4更新数据
 
         /// <summary>
+        /// 当前用户没有该功能权限时拒绝写入
+        /// </summary>
+        private static void CheckPermisson(string funcCode)
+        {
+            if (!new ActionBase().CheckPermisson(funcCode))
+            {
+                throw new UnauthorizedAccessException("您没有权限访问该模块！");
+            }
+        }
+
+        /// <summary>
         /// 插入或修改用户信息接口
         /// </summary>
         /// <param name="userInfo"></param>
@@ -192,10 +203,7 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long InsertOrUpdateUser(OrgUnitUpdateInfo userInfo, string EncryptData)
         {
-            if (!new ActionBase().CheckPermisson("VALRELIO.Org.UserBizForm.UpdateUser"))
-            {
-                throw new UnauthorizedAccessException("您没有权限访问该模块！");
-            }
+            CheckPermisson("VALRELIO.Org.UserBizForm.UpdateUser");
             if (userInfo.OrgAttributes != null && userInfo.OrgAttributes.Count > 0)
             {
                 userInfo.OrgDetails = new SerializableDictionary<string, string>();
@@ -216,10 +224,7 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long DelUser(OrgUnitUpdateInfo userInfo, string EncryptData)
         {
-            if (!new ActionBase().CheckPermisson("VALRELIO.Org.UserBizForm.UpdateUser"))
-            {
-                throw new UnauthorizedAccessException("您没有权限访问该模块！");
-            }
+            CheckPermisson("VALRELIO.Org.UserBizForm.UpdateUser");
             return SyncToT6.Instance.UpdateOrgUnit(userInfo, OperationType.DeleteUser);
         }
 
@@ -231,10 +236,7 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long InsertOrUpdateDept(OrgUnitUpdateInfo deptInfo, string EncryptData)
         {
-            if (!new ActionBase().CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept"))
-            {
-                throw new UnauthorizedAccessException("您没有权限访问该模块！");
-            }
+            CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept");
             if (deptInfo.OrgAttributes != null && deptInfo.OrgAttributes.Count > 0)
             {
                 deptInfo.OrgDetails = new SerializableDictionary<string, string>();
@@ -255,10 +257,7 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long DelDeptByCode(string[] deptCode, string EncryptData)
         {
-            if (!new ActionBase().CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept"))
-            {
-                throw new UnauthorizedAccessException("您没有权限访问该模块！");
-            }
+            CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept");
             return SyncToT6.Instance.DeleteDeptByDeptCode(deptCode);
         }
 
@@ -270,10 +269,7 @@ namespace VALRELIO.Org.Web
         [WebMethod]
         public long DelDeptById(long[] deptId, string EncryptData)
         {
-            if (!new ActionBase().CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept"))
-            {
-                throw new UnauthorizedAccessException("您没有权限访问该模块！");
-            }
+            CheckPermisson("VALRELIO.Org.DeptBizComp.UpdateDept");
             return SyncToT6.Instance.DeleteDeptByDeptId(deptId);
         }
         #endregion

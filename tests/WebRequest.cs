@@ -23,6 +23,8 @@ namespace VALRELIO.Org.Tests
 
         public readonly HttpContext Context;
 
+        private static readonly FieldInfo ConfigSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+
         /// <summary>
         /// 测试进程作为 ASP.NET 应用，应用目录为测试的输出目录；须在用到 System.Web 之前调用。
         /// System.Web 初始化时把 ConfigurationManager 换成网站的配置系统，测试宿主下它读不到测试的配置文件，故换回原来的
@@ -31,10 +33,9 @@ namespace VALRELIO.Org.Tests
         {
             AppDomain.CurrentDomain.SetData(".appVPath", "/");
             AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory + "/");
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object testConfig = configSystem.GetValue(null);
+            object testConfig = ConfigSystem.GetValue(null);
             new WebRequest("").Run(new Page());
-            configSystem.SetValue(null, testConfig);
+            ConfigSystem.SetValue(null, testConfig);
         }
 
         public WebRequest(string query)
@@ -74,7 +75,7 @@ namespace VALRELIO.Org.Tests
         /// </summary>
         public static void WithRights(string rights, Action action)
         {
-            object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            object configSystem = ConfigSystem.GetValue(null);
             var config = (Configuration)configSystem.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(configSystem);
             KeyValueConfigurationElement setting = config.AppSettings.Settings["FunctionRights"];
             string configured = setting.Value;

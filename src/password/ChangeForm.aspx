@@ -1,1 +1,1 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="VALRELIO.Org.Web.password.PasswordWebHttpHandle1" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="VALRELIO.Org.Web.password.ChangeForm" %>

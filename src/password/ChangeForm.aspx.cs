@@ -5,7 +5,7 @@ namespace VALRELIO.Org.Web.password
     using VALRELIO.Org.Services;
 
 
-    public class PasswordWebHttpHandle1 : System.Web.UI.Page
+    public class ChangeForm : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)
         {

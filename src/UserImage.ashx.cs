@@ -27,7 +27,7 @@ namespace VALRELIO.Org.Web
                 System.Drawing.Bitmap bmpObj = null;
                 string imagePath = _request.Params["imageSrc"] != null && _request.Params["imageSrc"] != "null" ? _request.Params["imageSrc"] : null;
                 float imgScale = float.Parse(_request.Params["imgScale"]);
-                int imgHeiht = int.Parse(_request.Params["imgHeiht"]);
+                int imgHeight = int.Parse(_request.Params["imgHeiht"]);
                 //加载图片有两处，一处从文件路径中加载，一处从用户信息中加载
                 string userId = _request.Params["userId"] != null && _request.Params["userId"] != "null" ? _request.Params["userId"] : null;
 
@@ -76,7 +76,7 @@ namespace VALRELIO.Org.Web
                 //返回图片
                 using (bmpObj)
                 {
-                    getImage(context, bmpObj, imgHeiht, imgScale);
+                    getImage(context, bmpObj, imgHeight, imgScale);
                 }
 
             }
@@ -91,13 +91,13 @@ namespace VALRELIO.Org.Web
             return new System.Drawing.Bitmap(imgPath);
         }
 
-        private void getImage(HttpContext context, System.Drawing.Bitmap bmpObj, int imgHeiht, float imgScale)
+        private void getImage(HttpContext context, System.Drawing.Bitmap bmpObj, int imgHeight, float imgScale)
         {
 
-            float imgHeiht1 = imgHeiht / imgScale;
+            float imgWidth = imgHeight / imgScale;
 
-            int width = bmpObj.Width > imgHeiht1 ? ObjectExtension.ToInteger(imgHeiht1, 0) : bmpObj.Width;
-            int height = bmpObj.Height > imgHeiht ? imgHeiht : bmpObj.Height;
+            int width = bmpObj.Width > imgWidth ? ObjectExtension.ToInteger(imgWidth, 0) : bmpObj.Width;
+            int height = bmpObj.Height > imgHeight ? imgHeight : bmpObj.Height;
 
             using (System.Drawing.Bitmap bitMap = new System.Drawing.Bitmap((System.Drawing.Image)bmpObj, width, height))
             {

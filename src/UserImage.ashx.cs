@@ -33,7 +33,6 @@ namespace VALRELIO.Org.Web
 
                 if (!string.IsNullOrEmpty(imagePath))
                 {
-                    var ab = new ActionBase();
                     var srcPath = new ActionBase().getFileSrc(imagePath);
                     if (srcPath != null && !string.IsNullOrEmpty(srcPath))
                     {
@@ -99,7 +98,7 @@ namespace VALRELIO.Org.Web
             int width = bmpObj.Width > imgWidth ? ObjectExtension.ToInteger(imgWidth, 0) : bmpObj.Width;
             int height = bmpObj.Height > imgHeight ? imgHeight : bmpObj.Height;
 
-            using (System.Drawing.Bitmap bitMap = new System.Drawing.Bitmap((System.Drawing.Image)bmpObj, width, height))
+            using (System.Drawing.Bitmap bitMap = new System.Drawing.Bitmap(bmpObj, width, height))
             {
                 MemoryStream ms = new MemoryStream();
 

@@ -14,7 +14,6 @@ namespace VALRELIO.Org.Web
 
         public void ProcessRequest(HttpContext context)
         {
-            HttpRequest _request = context.Request;
             try
             {
                 if (!new ImportTaskService().HaveOrgDataFilePremission())
@@ -23,7 +22,7 @@ namespace VALRELIO.Org.Web
                     return;
                 }
 
-                string deptId = _request.Params["deptId"];
+                string deptId = context.Request.Params["deptId"];
                 VALRELIO.Runtime.Biz.Service.ServiceFactory.GetService<IImportTaskService>().ExportOrg(long.Parse(deptId));
 
             }

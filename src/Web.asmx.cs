@@ -8,8 +8,7 @@ namespace VALRELIO.Org.Web
 		protected override object getNewInstance(VALRELIO.Auth.Common.AuthDirectRequest dr)
 		{
 			System.Reflection.Assembly  assembly= System.Reflection.Assembly.Load("VALRELIO.Org.Action");
-			object obj= assembly.CreateInstance(dr.Controller);
-			return obj;
+			return assembly.CreateInstance(dr.Controller);
 		}
     }
 }

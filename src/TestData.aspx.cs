@@ -40,7 +40,7 @@ namespace VALRELIO.Org.Web
                 dept.DeptGroup = new DeptGroup() { ViewType = new ViewType { Id = int.Parse(Hid_OrgType.Value) } };
                 dept.UnitBizTypeId = Hid_BizTypeId.Value;
                 dept.UnitLevelTypeId = Hid_LevelTypeId.Value;
-                condept.CreateDeptRoot(dept);
+                deptService.CreateDeptRoot(dept);
             }
 
 
@@ -80,7 +80,7 @@ namespace VALRELIO.Org.Web
                 dept.ParentNodeId = long.Parse(Hid_PdeptId.Value);
                 dept.UnitBizTypeId = Hid_BizTypeId.Value;
                 dept.UnitLevelTypeId = Hid_LevelTypeId.Value;
-                condept.AddChildDept(dept);
+                deptService.AddChildDept(dept);
             }
 
         }
@@ -96,13 +96,13 @@ namespace VALRELIO.Org.Web
                 Txt_PDeptName0.Focus();
                 return;
             }
-            var dept= this.condept.GetEntity(long.Parse(Hid_PdeptId0.Value));
+            var dept= this.deptService.GetEntity(long.Parse(Hid_PdeptId0.Value));
             if (!string.IsNullOrEmpty(Txt_Count2.Text))
             {
                 c = int.Parse(Txt_Count2.Text);
             }
             int i = 0;
-            List<UserRel> useRelList = new List<UserRel>();
+            List<UserRel> userRelList = new List<UserRel>();
             
             for (; i < c; i++)
             {
@@ -124,10 +124,10 @@ namespace VALRELIO.Org.Web
                 {
                     userRel.IsLeader = false;
                 }
-                useRelList.Add(userRel);
+                userRelList.Add(userRel);
               
             }
-            userRelService.AddUserBatch(useRelList.ToArray(), 3, false);
+            userRelService.AddUserBatch(userRelList.ToArray(), 3, false);
         }
 
         protected void Button9_Click(object sender, EventArgs e)
@@ -160,6 +160,6 @@ namespace VALRELIO.Org.Web
             ServiceFactory.GetService<IImportTaskService>().ExportOrg(-1);
         }
 
-        IDeptService condept = ServiceFactory.GetService<IDeptService>();
+        IDeptService deptService = ServiceFactory.GetService<IDeptService>();
     }
 }
